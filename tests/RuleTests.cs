@@ -65,10 +65,10 @@ public class RuleTests
 		Assert.Equal(-500, block.position.y, 3);
 		Scene.Touch("BackBtn", 1);
 		Scene.Run(1);
-		Assert.True(Host.objects.Contains(block.gameObject));
+		Assert.Contains(block.gameObject, Host.objects);
 		MainController.changeState(GameState.MiniGame1);
 		Scene.Run(2);
-		Assert.False(Host.objects.Contains(block.gameObject));
+		Assert.DoesNotContain(block.gameObject, Host.objects);
 	}
 
 	[Fact]
