@@ -12,7 +12,7 @@ public class UITweener : MonoBehaviour
 	public float delay;
 	public AnimationCurve animationCurve = AnimationCurve.Linear(0, 0, 1, 1);
 	public List<Action> onFinished = new List<Action>();
-	public Direction direction = Direction.Forward;
+	Direction direction = Direction.Forward;
 	float factor, startTime = -1;
 
 	public void PlayForward()
