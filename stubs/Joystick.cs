@@ -10,7 +10,7 @@ public class Joystick : MonoBehaviour
 	{
 		position = Vector2.zero;
 		Vector2 p = Input.touchAround(Vector3.zero), c = transform.position, s = transform.localScale;
-		if (Input.touching && System.Math.Abs(p.x - c.x) <= s.x / 2 && System.Math.Abs(p.y - c.y) <= s.y / 2) {
+		if (Input.touching && transform.holds(p)) {
 			position = new Vector2((p.x - c.x) / (s.x / 2), (p.y - c.y) / (s.y / 2));
 		}
 	}

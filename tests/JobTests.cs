@@ -96,9 +96,7 @@ public class JobTests
 	{
 		Play.StartGame();
 		GameConstants.score = 1200;
-		Play.player.position = new Vector2(0, -700);
-		Scene.Run(2);
-		Assert.Equal(GameState.Lost, GameConstants.currentState);
+		Play.Lose();
 		Assert.Equal(1, Play.Count("Explosion"));
 		Assert.Equal(0, Play.Count("Heart"));
 		Assert.Equal("Score:\n1200", GameObject.Find("Lost").transform.FindChild("Sprite").FindChild("Score").GetComponent<UILabel>().text);
@@ -225,8 +223,8 @@ public class JobTests
 	{
 		Play.StartGame();
 		GameConstants.score = 1750;
-		Play.player.position = new Vector2(0, -700);
-		Scene.Run(37);
+		Play.Lose();
+		Scene.Run(35);
 		Scene.Touch("PublishBtn", 1);
 		Assert.Equal(1, Times("social: login email,publish_actions"));
 		Assert.Contains("social: post \"I just got 1750 in ", Play.log.ToString());
@@ -270,8 +268,7 @@ public class JobTests
 		OTSprite large = Play.Put("PicosLarge", -200, 0);
 		Scene.Run(3);
 		Assert.Equal(-150, large.rotation, 3);
-		Play.player.position = new Vector2(0, -700);
-		Scene.Run(2);
+		Play.Lose();
 		ParticleEmitter sparks = GameObject.Find("Explosion").GetComponentsInChildren<ParticleEmitter>()[0];
 		Assert.Equal(6, sparks.maxSize);
 		Assert.Equal(1.5f, sparks.maxEnergy);

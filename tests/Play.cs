@@ -36,6 +36,14 @@ public static class Play
 		Assert.Equal(GameState.Game, GameConstants.currentState);
 	}
 
+	// The player falls off the bottom of the screen.
+	public static void Lose()
+	{
+		player.position = new Vector2(0, -700);
+		Scene.Run(2);
+		Assert.Equal(GameState.Lost, GameConstants.currentState);
+	}
+
 	public static OTSprite player { get { return OT.Sprite("Shaman"); } }
 	public static MainController main { get { return GameObject.Find("Main").GetComponent<MainController>(); } }
 

@@ -6,13 +6,6 @@ using Xunit;
 
 public class RuleTests
 {
-	static void Lose()
-	{
-		Play.player.position = new Vector2(0, -700);
-		Scene.Run(2);
-		Assert.Equal(GameState.Lost, GameConstants.currentState);
-	}
-
 	[Fact]
 	public void SpeedAndSpawnWaitFollowTheScoreAndMiniGamesSpawnThreeTimesAsOften()
 	{
@@ -122,13 +115,13 @@ public class RuleTests
 	{
 		Play.StartGame();
 		GameConstants.score = 1000;
-		Lose();
+		Play.Lose();
 		Scene.Run(35);
 		Scene.Touch("LostMenuBtn", 1);
 		Scene.Run(35);
 		Scene.Touch("Background1", 1);
 		GameConstants.score = 500;
-		Lose();
+		Play.Lose();
 		Assert.Equal(1000, PlayerPrefs.GetInt("Score"));
 	}
 

@@ -55,7 +55,7 @@ public class UICamera : MonoBehaviour
 		currentTouchID = 0;
 		Vector2 p = Input.touchAround(transform.position);
 		foreach (Collider c in GetComponentsInChildren<Collider>()) {
-			if (c.enabled && c.Holds(p.x, p.y)) touch.current = c.gameObject;
+			if (c.enabled && c.transform.holds(p)) touch.current = c.gameObject;
 		}
 		if (touch.current != null && touch.current.GetComponent<UIButton>() != null) {
 			touch.current.GetComponent<UIButton>().click();

@@ -46,9 +46,7 @@ public class OT : MonoBehaviour
 	// True in the frame in which a touch begins inside the object's box.
 	public static bool Touched(OTObject o)
 	{
-		if (o == null || !Input.touchBegan) return false;
-		Vector2 p = Input.touchAround(Vector3.zero);
-		return System.Math.Abs(p.x - o.position.x) <= o.size.x / 2 && System.Math.Abs(p.y - o.position.y) <= o.size.y / 2;
+		return o != null && Input.touchBegan && o.transform.holds(Input.touchAround(Vector3.zero));
 	}
 
 	public static OTContainer ContainerByName(string name)

@@ -229,6 +229,13 @@ namespace UnityEngine
 
 		public int childCount { get { return children.Count; } }
 
+		// Whether a world point lies in the box of world position ± world scale / 2.
+		internal bool holds(Vector2 p)
+		{
+			Vector3 c = position, s = lossyScale;
+			return System.Math.Abs(p.x - c.x) <= s.x / 2 && System.Math.Abs(p.y - c.y) <= s.y / 2;
+		}
+
 		internal bool isUnder(Transform t)
 		{
 			return up != null && (up == t || up.isUnder(t));

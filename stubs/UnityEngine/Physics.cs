@@ -11,11 +11,6 @@ namespace UnityEngine
 		internal float right { get { return transform.position.x + transform.lossyScale.x / 2; } }
 		internal float bottom { get { return transform.position.y - transform.lossyScale.y / 2; } }
 		internal float top { get { return transform.position.y + transform.lossyScale.y / 2; } }
-
-		internal bool Holds(float x, float y)
-		{
-			return x >= left && x <= right && y >= bottom && y <= top;
-		}
 	}
 
 	public class Rigidbody : Component
