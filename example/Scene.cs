@@ -207,11 +207,23 @@ public static class Scene
 		Input.touching = false;
 	}
 
-	// Where the named object shows on the screen.
-	public static void Touch(string name, int frames)
+	// A tilt, read as on a device built with the accelerometer setting while its frames run.
+	public static void Tilt(float x, int frames)
+	{
+		Shaman player = GameObject.Find("Shaman").GetComponent<Shaman>();
+		player.accelerometer = true;
+		Input.acceleration = new Vector3(x, 0, 0);
+		Run(frames);
+		Input.acceleration = Vector3.zero;
+		player.accelerometer = false;
+		player.joystick.guiTexture.enabled = true;
+	}
+
+	// Where the named object shows on the screen, dx halves of its width off its centre.
+	public static void Touch(string name, int frames, float dx = 0)
 	{
 		Transform t = GameObject.Find(name).transform;
-		Vector3 p = t.position;
+		Vector3 p = t.position + new Vector3(dx * t.localScale.x / 2, 0, 0);
 		for (Transform up = t; up != null; up = up.parent) {
 			if (up == uiRoot.transform) p = p - up.position;
 		}
