@@ -60,11 +60,8 @@ public class JobTests
 		Assert.Equal(x + 24, Play.player.position.x, 3);
 		Scene.TouchAt(new Vector2(100 + 80, 100), 4);
 		Assert.Equal(x + 48, Play.player.position.x, 3);
-		Play.player.GetComponent<Shaman>().accelerometer = true;
-		Input.acceleration = new Vector3(-0.5f, 0, 0);
-		Scene.Run(4);
+		Scene.Tilt(-0.5f, 4);
 		Assert.Equal(x + 16, Play.player.position.x, 3);
-		Input.acceleration = Vector3.zero;
 		Play.player.position = new Vector2(390, Play.player.position.y);
 		Scene.Hold(KeyCode.RightArrow, 1);
 		Assert.Equal(-396, Play.player.position.x, 3);
