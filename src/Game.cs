@@ -18,7 +18,7 @@ public class Game : MonoBehaviour {
 	void Update () {
 
 		//not faster than the maximum, else changes the current velocity to more difficult depending on score
-		if(GameConstants.currentVel >200){
+		if(80 + (5  * Mathf.RoundToInt(GameConstants.score / 1000)) >200){
 			GameConstants.currentVel = 200;
 		}
 		else{
@@ -173,12 +173,12 @@ public class Game : MonoBehaviour {
 
 	private void BlockRespawnMiniGame3(){
 		if(Time.time - wait > time){
-			// One chance in three for a large hazard; its x range reaches past the right edge.
+			// One chance in three for a large hazard.
 			if(Random.Range(0,3) == 2){
 				OTSprite shuriken = OT.CreateSprite("PicosLarge"); //generates star
 				shuriken.GetComponent<Block>().blockType = GameState.MiniGame3;
 				shuriken.GetComponent<Scale>().Start();
-				shuriken.position = new Vector2(Random.Range(-Screen.width / 2 , Screen.width), Screen.height / 2 + shuriken.size.y / 2);
+				shuriken.position = new Vector2(Random.Range(-Screen.width / 2 , Screen.width / 2), Screen.height / 2 + shuriken.size.y / 2);
 			}else{
 				OTSprite block = OT.CreateSprite("Block");block.rotation = 180;
 				block.GetComponent<Block>().blockType = GameState.MiniGame3;

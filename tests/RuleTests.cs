@@ -18,6 +18,9 @@ public class RuleTests
 		MainController.changeState(GameState.MiniGame1);
 		Scene.Run(2);
 		Assert.Equal(160f / 140 / 3, game.wait, 4);
+		GameConstants.score = 25000;
+		Scene.Run(1);
+		Assert.Equal(200, GameConstants.currentVel);
 	}
 
 	[Theory]
