@@ -450,6 +450,16 @@ public class MainController : MonoBehaviour
         clouds.to = new Vector3(clouds.transform.position.x, clouds.transform.position.y, 1f);
         clouds.PlayReverse();
         mountainsL.PlayReverse();
+        // Lost reached from a mini game: its raised layer goes back down and the bottom banner returns.
+        if (GameConstants.lastState2 == GameState.MiniGame1 || GameConstants.lastState2 == GameState.MiniGame2 || GameConstants.lastState2 == GameState.MiniGame3)
+        {
+            if (GameConstants.lastState2 == GameState.MiniGame2)
+                GameObject.Find("Grass").GetComponent<TweenPosition>().PlayReverse();
+            else
+                mountainsR.PlayReverse();
+            AdMobAndroid.destroyBanner();
+            AdMobAndroid.createBanner(AdMobAndroidAd.MediumRect,AdMobAdPlacement.MiddleBottom);
+        }
         var lost = GameObject.Find("Lost").GetComponent<TweenPosition>();
 		lost.animationCurve = AnimationCurve.Linear(0,0,1,1);
         lost.PlayReverse();
