@@ -150,7 +150,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void PauseInAMiniGameResumesItAndTheMenuThenUndoesThatMiniGame()
+	public void PauseInAMiniGameResumesItAndTheMenuThenUndoesThatMiniGameAsAfterALostOne()
 	{
 		Play.StartGame();
 		MainController.changeState(GameState.MiniGame1);
@@ -167,6 +167,15 @@ public class RuleTests
 		Assert.Contains("ads: banner MediumRect at MiddleBottom", Play.log.ToString());
 		Scene.Run(35);
 		Assert.Equal(-700, GameObject.Find("Picos2").transform.position.y, 3);
+		Play.StartGame();
+		MainController.changeState(GameState.MiniGame2);
+		Scene.Run(35);
+		MainController.changeState(GameState.Lost);
+		Scene.Run(35);
+		Scene.Touch("LostMenuBtn", 1);
+		Scene.Run(35);
+		Assert.Equal(-700, GameObject.Find("Grass").transform.position.y, 3);
+		Assert.Contains("ads: banner MediumRect at MiddleBottom", Play.log.ToString());
 	}
 
 	[Fact]
